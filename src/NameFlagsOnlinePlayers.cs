@@ -81,6 +81,10 @@ public class NameFlagsOnlinePlayers : MonoBehaviour
 
 
     }
+    void OnDestroy()
+    {
+        StopListner();
+    }
     protected void StopListner()
     {
         try
