@@ -29,7 +29,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Installs the main thread's SynchronizationContext on the calling thread, then has the host
-        /// build the first scene. buildScene lays out a scene by its name.
+        /// build the first scene. sceneBuilder lays out a scene by its name.
         /// </summary>
         public static void Start(Action<string> sceneBuilder, string firstScene)
         {
