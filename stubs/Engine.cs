@@ -49,7 +49,7 @@ namespace UnityEngine
             time += FrameSeconds;
             foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started).ToList())
             {
-                if (Running(behaviour))
+                if (behaviour.gameObject.activeInHierarchy)
                 {
                     behaviour.started = true;
                     behaviour.Call("Start");
@@ -57,19 +57,19 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started).ToList())
             {
-                if (Running(behaviour))
+                if (behaviour.gameObject.activeInHierarchy)
                 {
                     behaviour.Call("Update");
                 }
             }
             foreach (Coroutine coroutine in coroutines.ToList())
             {
-                if (!coroutine.finished && !coroutine.owner.gameObject.destroyed && coroutine.Ready)
+                if (!coroutine.finished && coroutine.Ready)
                 {
                     coroutine.Step();
                 }
             }
-            coroutines.RemoveAll(c => c.finished || c.owner.gameObject.destroyed);
+            coroutines.RemoveAll(c => c.finished);
             if (pendingScene != null)
             {
                 Load(pendingScene);
@@ -104,21 +104,12 @@ namespace UnityEngine
             return objects.SelectMany(o => o.components.OfType<MonoBehaviour>());
         }
 
-        static bool Running(MonoBehaviour behaviour)
-        {
-            return !behaviour.gameObject.destroyed && behaviour.gameObject.activeInHierarchy;
-        }
-
         /// <summary>Every object of the scene is destroyed, then the host builds the named one.</summary>
         static void Load(string sceneName)
         {
-            foreach (GameObject gameObject in objects.ToList())
+            foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.awoken).ToList())
             {
-                gameObject.destroyed = true;
-                foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().Where(b => b.awoken))
-                {
-                    behaviour.Call("OnDestroy");
-                }
+                behaviour.Call("OnDestroy");
             }
             objects.Clear();
             coroutines.Clear();

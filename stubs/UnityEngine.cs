@@ -18,7 +18,7 @@ namespace UnityEngine
         /// <summary>The components of that type on the scene's active objects.</summary>
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return Engine.objects.Where(o => !o.destroyed && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+            return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
         }
     }
 
@@ -28,7 +28,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool destroyed;
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
 
@@ -77,7 +76,7 @@ namespace UnityEngine
         /// <summary>The first active object of the scene with that name, or null.</summary>
         public static GameObject Find(string name)
         {
-            return Engine.objects.FirstOrDefault(o => !o.destroyed && o.name == name && o.activeInHierarchy);
+            return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
         }
     }
 
@@ -142,7 +141,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Coroutine coroutine = new Coroutine(this, routine);
+            Coroutine coroutine = new Coroutine(routine);
             coroutine.Step();
             if (!coroutine.finished)
             {
@@ -172,15 +171,13 @@ namespace UnityEngine
     public class Coroutine
     {
         readonly IEnumerator routine;
-        internal readonly MonoBehaviour owner;
         internal bool finished;
         object waitingFor;
         double resumeAt;
         int resumeFrame;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        internal Coroutine(IEnumerator routine)
         {
-            this.owner = owner;
             this.routine = routine;
         }
 
@@ -406,12 +403,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public readonly List<AudioClip> played = new List<AudioClip>();
 
-        /// <summary>There is no sound device: the clip is only recorded.</summary>
+        /// <summary>There is no sound device: the clip set is all that is kept.</summary>
         public void Play()
         {
-            played.Add(clip);
         }
     }
 
