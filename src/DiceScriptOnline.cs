@@ -8,8 +8,9 @@ using Firebase.Database;
 
 /// <summary>
 /// Online dice turns, DiceScript's twin for the room smallboardrooms/&lt;roomkey&gt;. This player is
-/// player 1 on its own screen. Each roll is written to its entry under Players (dice, and rolls
-/// counting them), and the opponent's rolls are read from the other entry and walked as player 2.
+/// player 1 on its own screen. Each roll is written to its entry under Players (position, the node
+/// it starts from, dice, and rolls counting them), and the opponent's rolls are read from the other
+/// entry and walked as player 2.
 /// PlayerA has the first turn, and nothing is rolled before both players are in the room.
 /// </summary>
 public class DiceScriptOnline : MonoBehaviour
@@ -217,7 +218,6 @@ public class DiceScriptOnline : MonoBehaviour
         {
             PathFollowingOnline.P1MoveCompleted = false;
             CurrentDiceVlue = 0;
-            room.Child("Players").Child(playerplace).Child("position").SetValueAsync(PathFollowingOnline.Player1CurrentNode);
             if (PathFollowingOnline.p1repeat)
             {
                 PathFollowingOnline.p1repeat = false;
@@ -248,9 +248,9 @@ public class DiceScriptOnline : MonoBehaviour
     }
 
     /// <summary>
-    /// Applies the opponent's newest roll once its previous move is over here. A position that
-    /// differs from Player2CurrentNode is a missed update and is set first. dice 0 is a turn that
-    /// timed out, and the turn comes back.
+    /// Applies the opponent's newest roll once its previous move is over here. Its position is the
+    /// node the roll starts from: one that differs from Player2CurrentNode is a missed update and is
+    /// set first. dice 0 is a turn that timed out, and the turn comes back.
     /// </summary>
     void ApplyOpponentRoll()
     {
@@ -294,11 +294,13 @@ public class DiceScriptOnline : MonoBehaviour
     }
 
     /// <summary>
-    /// dice is written before rolls: the opponent takes a higher rolls as a new roll and reads its dice.
+    /// position (the node the roll starts from) and dice are written before rolls: the opponent takes
+    /// a higher rolls as a new roll and reads that roll's own start and dice.
     /// </summary>
     void WriteRoll(int dice)
     {
         Player1checknumber++;
+        room.Child("Players").Child(playerplace).Child("position").SetValueAsync(PathFollowingOnline.Player1CurrentNode);
         room.Child("Players").Child(playerplace).Child("dice").SetValueAsync(dice);
         room.Child("Players").Child(playerplace).Child("rolls").SetValueAsync(Player1checknumber);
     }

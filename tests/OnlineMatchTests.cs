@@ -37,7 +37,7 @@ public class OnlineMatchTests : GameTest
         return "smallboardrooms/room1";
     }
 
-    /// <summary>Bob's roll as his device writes it: position after his last move, dice, then rolls.</summary>
+    /// <summary>Bob's roll as his device writes it: position (the roll's start), dice, then rolls.</summary>
     static void BobRolls(string room, string place, int position, int dice, int rolls)
     {
         Write(room + "/Players/" + place + "/position", position);
@@ -98,7 +98,7 @@ public class OnlineMatchTests : GameTest
         string dice = Stored(room + "/Players/PlayerA/dice");
         Assert.Equal("1", Stored(room + "/Players/PlayerA/rolls"));
         Assert.Equal(dice, Shown("PlayerScore"));
-        Assert.Equal(dice, Stored(room + "/Players/PlayerA/position"));
+        Assert.Equal("0", Stored(room + "/Players/PlayerA/position"));
         Assert.NotNull(Host.Execute("click btnDice", false));
 
         BobRolls(room, "PlayerB", 0, 3, 1);
@@ -120,12 +120,16 @@ public class OnlineMatchTests : GameTest
         Until(() => DiceScriptOnline.userturn);
         Assert.Equal("29", Shown("OpponentScore"));
 
-        // Ann's own roll of 1 from 15, as DiceScriptOnline hands it over.
+        // Ann's own roll of 1 from 15, as DiceScriptOnline hands it over: the ladder gives her another
+        // roll, which starts from its top.
         PathFollowingOnline.Player1CurrentNode = 15;
         DiceScriptOnline.CurrentDiceVlue = 1;
         PathFollowingOnline.tempDicep1 = 1;
-        Until(() => Stored(room + "/Players/PlayerB/position") == "28");
+        Until(() => PathFollowingOnline.Player1CurrentNode == 28 && DiceScriptOnline.CurrentDiceVlue == 0);
         Assert.True(DiceScriptOnline.userturn && !DiceScriptOnline.opponentTurn);
+        Run("wait 1", "click btnDice");
+        Until(() => Stored(room + "/Players/PlayerB/rolls") == "1");
+        Assert.Equal("28", Stored(room + "/Players/PlayerB/position"));
     }
 
     [Fact]
