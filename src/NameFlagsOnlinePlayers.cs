@@ -89,8 +89,9 @@ public class NameFlagsOnlinePlayers : MonoBehaviour
     {
         try
         {
+            // The room read in Awake: a restart empties roomkey before this object is destroyed.
             FirebaseDatabase.DefaultInstance
-           .GetReference("smallboardrooms").Child(PlayerPrefs.GetString("roomkey").ToString()).ValueChanged -= HandleValueChanged;
+           .GetReference(directReference).ValueChanged -= HandleValueChanged;
         }
         catch
         {
@@ -113,6 +114,11 @@ public class NameFlagsOnlinePlayers : MonoBehaviour
     }
     public void RefreshData()
     {
+        // A room that is gone, or holds no entry of this player, leaves the labels as they are.
+        if (!snapshot.Child("Players").HasChild(PlayerPrefs.GetString("playerplace")))
+        {
+            return;
+        }
         // playerplace decides which entry under Players is this player and which is the opponent.
         // The PlayerB block mirrors this one with the roles swapped.
         if (PlayerPrefs.GetString("playerplace").ToString().Equals("PlayerA")) //Player 1

@@ -179,6 +179,8 @@ public class PathFollowing : MonoBehaviour
             else
             {
                 p1action = false;
+                // The holder aims at the next square again, where the next roll's first step goes.
+                CheckNode();
                 // Ladder: player 1 gets another roll and the dice click is reopened.
                 if (p1repeat == true)
                 {
@@ -216,6 +218,7 @@ public class PathFollowing : MonoBehaviour
             else
             {
                 p2action = false;
+                CheckNodeP2();
                 
                 // A ladder keeps the dice with player 2. Otherwise the dice return to player 1.
                 if (p2repeat == true)
@@ -739,7 +742,11 @@ public class PathFollowing : MonoBehaviour
     }
     public void GetHalfseconddelay()
     {
-        StartCoroutine(waitforaMoment());
+        // Called every frame while player 1 stands on a plain square: one hand-off is started.
+        if (!CR_running)
+        {
+            StartCoroutine(waitforaMoment());
+        }
     }
 
     /// <summary>

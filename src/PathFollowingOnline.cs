@@ -143,6 +143,9 @@ public class PathFollowingOnline : MonoBehaviour
             }
             DiceScriptOnline.opponentText.text = Player2CurrentNode.ToString();
             DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+            // Each holder then aims at the pawn's next square, where its next step goes.
+            CheckNode();
+            CheckNodeP2();
 
         }
 
@@ -160,8 +163,10 @@ public class PathFollowingOnline : MonoBehaviour
             }
             else
             {
-                // The jump animation has finished, so Player 1's move is reported complete.
+                // The jump animation has finished, so Player 1's move is reported complete, and the
+                // holder aims at the next square again.
                 p1action = false;
+                CheckNode();
                 if (p1repeat)
                 {
                     P1MoveCompleted = true;

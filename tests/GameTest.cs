@@ -54,6 +54,12 @@ public abstract class GameTest
         return GameObject.Find(name).GetComponent<Text>().text;
     }
 
+    /// <summary>Whether the pawn is drawn on the square: square n is the Node at index n - 1.</summary>
+    protected static bool DrawnOn(string pawn, int square)
+    {
+        return GameObject.Find(pawn).transform.position == GameObject.Find("Node" + (square - 1)).transform.position;
+    }
+
     /// <summary>The database file's value at a slash path, as text, or null.</summary>
     protected static string Stored(string path)
     {

@@ -63,6 +63,15 @@ public class LocalMatchTests : GameTest
         Assert.Equal(landing.ToString(), Shown(player == 1 ? "PlayerScore" : "OpponentScore"));
         Assert.Equal(userRollsNext, DiceScript.userturn);
         Assert.Equal(!userRollsNext, DiceScript.opponentTurn);
+        if (landing > square)
+        {
+            // The ladder's extra roll of 1 takes the pawn from the top to the square after it.
+            DiceScript.CurrentDiceVlue = 1;
+            PathFollowing.tempDicep1 = 2 - player;
+            PathFollowing.tempDicep2 = player - 1;
+            Until(() => (player == 1 ? PathFollowing.Player1CurrentNode : PathFollowing.Player2CurrentNode) == landing + 1);
+            Assert.True(DrawnOn("Player" + player, landing + 1));
+        }
     }
 
     [Fact]

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Firebase.Database;
 using UnityEngine;
 using UnityEngine.UI;
@@ -113,6 +115,8 @@ public class OnlineMatchTests : GameTest
         // Ann stands on 5 and has missed Bob's move to 15: both pawns are set before his roll of 1.
         PathFollowingOnline.Player1CurrentNode = 5;
         BobRolls(room, "PlayerA", 15, 1, 1);
+        Until(() => PathFollowingOnline.Player2CurrentNode == 16);
+        Assert.True(DrawnOn("Player2", 16) && DrawnOn("Player1", 5));
         Until(() => PathFollowingOnline.Player2CurrentNode == 28 && !PathFollowingOnline.p2action && DiceScriptOnline.CurrentDiceVlue == 0);
         Assert.Equal("5", Shown("PlayerScore"));
         Assert.True(DiceScriptOnline.opponentTurn);
@@ -130,6 +134,8 @@ public class OnlineMatchTests : GameTest
         Run("wait 1", "click btnDice");
         Until(() => Stored(room + "/Players/PlayerB/rolls") == "1");
         Assert.Equal("28", Stored(room + "/Players/PlayerB/position"));
+        Until(() => PathFollowingOnline.Player1CurrentNode == 29);
+        Assert.True(DrawnOn("Player1", 29));
     }
 
     [Fact]
@@ -178,6 +184,16 @@ public class OnlineMatchTests : GameTest
         Assert.Equal(0, PathFollowingOnline.Player1CurrentNode);
         Engine.Frame();
         Assert.Contains("PlayerA", leftroom);
+
+        // In her next room, the old room's later change reaches no name panel of the old board.
+        Until(() => Engine.SceneName == "OnlineGame");
+        TextWriter error = Console.Error;
+        StringWriter errors = new StringWriter();
+        Console.SetError(errors);
+        Write(room + "/leftroom", "PlayerB");
+        Engine.Frame();
+        Console.SetError(error);
+        Assert.DoesNotContain("Exception", errors.ToString());
     }
 
     [Fact]
