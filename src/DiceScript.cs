@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Local dice turns. User and opponent alternate, each with a 10-second limit shown on
-/// Playerslider. CurrentDiceVlue == 0 means the current side has not rolled yet.
+/// Playerslider. CurrentDiceValue == 0 means the current side has not rolled yet.
 /// </summary>
 public class DiceScript : MonoBehaviour
 {
@@ -17,13 +17,13 @@ public class DiceScript : MonoBehaviour
     float Timer;
     public float MoveSpeed = 24.0f;
 
-    public static int CurrentDiceVlue = 0;
+    public static int CurrentDiceValue = 0;
 
     public static int Player1checknumber = 0;
     public static int Player2checknumber = 0;
     bool CR_running = true;
 
-    public static Text plyertext;
+    public static Text playerText;
     public static Text opponentText;
 
     public Sprite spinimage;
@@ -43,7 +43,7 @@ public class DiceScript : MonoBehaviour
 
     Image sr;
 
-    int nweVal = 0;
+    int newValue = 0;
     int ActualValue = 0;
 
     public float Playertime = 0;
@@ -65,7 +65,7 @@ public class DiceScript : MonoBehaviour
 
         sr = GameObject.Find("btnDice").GetComponent<Image>();
 
-        plyertext = GameObject.Find("PlayerScore").GetComponent<Text>();
+        playerText = GameObject.Find("PlayerScore").GetComponent<Text>();
         opponentText = GameObject.Find("OpponentScore").GetComponent<Text>();
         PathFollowing.GameOver = false;
         GameManagement.OnlineMode = false;
@@ -88,7 +88,7 @@ public class DiceScript : MonoBehaviour
 
 
         //Player1Start when move to opponent
-        if (CurrentDiceVlue == 0 && userturn)
+        if (CurrentDiceValue == 0 && userturn)
         {
 
             DiceObject.GetComponent<Image>().sprite = spinimage;
@@ -119,13 +119,13 @@ public class DiceScript : MonoBehaviour
                 Playertime = 0;
                 userturn = false;
                 opponentTurn = true;
-                CurrentDiceVlue = 0;
+                CurrentDiceValue = 0;
             }
         }
         //Player1End
 
         //OpponentPart1Start
-        if (CurrentDiceVlue == 0 && opponentTurn)
+        if (CurrentDiceValue == 0 && opponentTurn)
         {
             DiceObject.GetComponent<Image>().sprite = spinimage;
             Timer = Time.deltaTime * MoveSpeed;
@@ -152,19 +152,19 @@ public class DiceScript : MonoBehaviour
                 Playertime = 0;
                 opponentTurn = false;
                 userturn = true;
-                CurrentDiceVlue = 0;
+                CurrentDiceValue = 0;
             }
         }
         //OpponentPart2End
 
         //Player1part2
-        if (DiceClicked && userturn && !opponentTurn && CurrentDiceVlue == 0)
+        if (DiceClicked && userturn && !opponentTurn && CurrentDiceValue == 0)
         {
             GetRandomNumber();
         }//Player1part2end
 
         //OpponentPart2Start
-        if (DiceClicked && !userturn && opponentTurn && CurrentDiceVlue == 0)
+        if (DiceClicked && !userturn && opponentTurn && CurrentDiceValue == 0)
         {
             GetRandomNumber();
         }
@@ -172,7 +172,7 @@ public class DiceScript : MonoBehaviour
     }
 
     /// <summary>
-    /// After 0.65 s this publishes ActualValue as CurrentDiceVlue and passes it to PathFollowing as
+    /// After 0.65 s this publishes ActualValue as CurrentDiceValue and passes it to PathFollowing as
     /// tempDicep1 or tempDicep2, depending on whose turn it is. diceapplied limits that hand-over
     /// to once.
     /// </summary>
@@ -185,16 +185,16 @@ public class DiceScript : MonoBehaviour
         CR_running = false;
         if (DiceClicked && !CR_running)
         {
-            CurrentDiceVlue = ActualValue;
+            CurrentDiceValue = ActualValue;
             if (userturn && AllowDiceClick && !diceapplied)
             {
-                PathFollowing.tempDicep1 = CurrentDiceVlue;
+                PathFollowing.tempDicep1 = CurrentDiceValue;
                 diceapplied = true;
                 DiceClicked = false;
             }
             else if (opponentTurn && !AllowDiceClick && !diceapplied)
             {
-                PathFollowing.tempDicep2 = CurrentDiceVlue;
+                PathFollowing.tempDicep2 = CurrentDiceValue;
                 diceapplied = true;
                 DiceClicked = false;
             }
@@ -207,36 +207,36 @@ public class DiceScript : MonoBehaviour
         // Starting the coroutine before ActualValue is set works because it reads ActualValue only
         // after its wait.
         StartCoroutine(diceMoveOff());
-        // The int overload excludes the upper bound, so nweVal is 0 to 4. Faces map to 1, 2, 3, 4
-        // and 6 (nweVal 4 gives 6), so 5 is never rolled.
-        nweVal = Random.Range(0, 5);
-        if (nweVal > 4)
+        // The int overload excludes the upper bound, so newValue is 0 to 4. Faces map to 1, 2, 3, 4
+        // and 6 (newValue 4 gives 6), so 5 is never rolled.
+        newValue = Random.Range(0, 5);
+        if (newValue > 4)
         {
-            nweVal = 0;
+            newValue = 0;
             ActualValue = 0;
         }
 
-        if (nweVal == 0)
+        if (newValue == 0)
         {
             sr.sprite = one;
             ActualValue = 1;
         }
-        else if (nweVal == 1)
+        else if (newValue == 1)
         {
             sr.sprite = two;
             ActualValue = 2;
         }
-        else if (nweVal == 2)
+        else if (newValue == 2)
         {
             sr.sprite = three;
             ActualValue = 3;
         }
-        else if (nweVal == 3)
+        else if (newValue == 3)
         {
             sr.sprite = four;
             ActualValue = 4;
         }
-        else if (nweVal == 4)
+        else if (newValue == 4)
         {
             sr.sprite = six;
             ActualValue = 6;

@@ -23,7 +23,7 @@ public class DiceScriptOnline : MonoBehaviour
     float Timer;
     public float MoveSpeed = 24.0f;
 
-    public static int CurrentDiceVlue = 0;
+    public static int CurrentDiceValue = 0;
 
     /// <summary>
     /// Rolls made by this player and rolls of the opponent applied here.
@@ -31,7 +31,7 @@ public class DiceScriptOnline : MonoBehaviour
     public static int Player1checknumber = 0;
     public static int Player2checknumber = 0;
 
-    public static Text plyertext;
+    public static Text playerText;
     public static Text opponentText;
 
     public Sprite spinimage;
@@ -63,7 +63,7 @@ public class DiceScriptOnline : MonoBehaviour
 
     Image sr;
 
-    int nweVal = 0;
+    int newValue = 0;
     int ActualValue = 0;
 
     public float Playertime = 0;
@@ -86,7 +86,7 @@ public class DiceScriptOnline : MonoBehaviour
 
         sr = GameObject.Find("btnDice").GetComponent<Image>();
 
-        plyertext = GameObject.Find("PlayerScore").GetComponent<Text>();
+        playerText = GameObject.Find("PlayerScore").GetComponent<Text>();
         opponentText = GameObject.Find("OpponentScore").GetComponent<Text>();
         PathFollowingOnline.GameOver = false;
         GameManagement.OnlineMode = true;
@@ -99,7 +99,7 @@ public class DiceScriptOnline : MonoBehaviour
         roomClosed = false;
         Player1checknumber = 0;
         Player2checknumber = 0;
-        CurrentDiceVlue = 0;
+        CurrentDiceValue = 0;
         DiceClicked = false;
         playerplace = PlayerPrefs.GetString("playerplace");
         opponentplace = playerplace.Equals("PlayerA") ? "PlayerB" : "PlayerA";
@@ -162,7 +162,7 @@ public class DiceScriptOnline : MonoBehaviour
         }
 
         //Player1Start
-        if (CurrentDiceVlue == 0 && userturn)
+        if (CurrentDiceValue == 0 && userturn)
         {
             DiceObject.GetComponent<Image>().sprite = spinimage;
             Timer = Time.deltaTime * MoveSpeed;
@@ -190,7 +190,7 @@ public class DiceScriptOnline : MonoBehaviour
         }
 
         //OpponentStart: the opponent rolls on its own device, so there is no time limit here.
-        if (CurrentDiceVlue == 0 && opponentTurn)
+        if (CurrentDiceValue == 0 && opponentTurn)
         {
             DiceObject.GetComponent<Image>().sprite = spinimage;
             Timer = Time.deltaTime * MoveSpeed;
@@ -208,7 +208,7 @@ public class DiceScriptOnline : MonoBehaviour
             ApplyOpponentRoll();
         }
 
-        if (DiceClicked && userturn && !opponentTurn && CurrentDiceVlue == 0)
+        if (DiceClicked && userturn && !opponentTurn && CurrentDiceValue == 0)
         {
             GetRandomNumber();
         }
@@ -217,7 +217,7 @@ public class DiceScriptOnline : MonoBehaviour
         if (PathFollowingOnline.P1MoveCompleted && !PathFollowingOnline.p1action)
         {
             PathFollowingOnline.P1MoveCompleted = false;
-            CurrentDiceVlue = 0;
+            CurrentDiceValue = 0;
             if (PathFollowingOnline.p1repeat)
             {
                 PathFollowingOnline.p1repeat = false;
@@ -235,7 +235,7 @@ public class DiceScriptOnline : MonoBehaviour
         if (PathFollowingOnline.isOpponentPawnMoved && !PathFollowingOnline.p2action)
         {
             PathFollowingOnline.isOpponentPawnMoved = false;
-            CurrentDiceVlue = 0;
+            CurrentDiceValue = 0;
             if (PathFollowingOnline.p2repeat)
             {
                 PathFollowingOnline.p2repeat = false;
@@ -275,7 +275,7 @@ public class DiceScriptOnline : MonoBehaviour
         int dice = int.Parse(opponentEntry.Child("dice").Value.ToString());
         if (dice > 0)
         {
-            CurrentDiceVlue = dice;
+            CurrentDiceValue = dice;
             PathFollowingOnline.tempDicep2 = dice;
         }
         else
@@ -306,7 +306,7 @@ public class DiceScriptOnline : MonoBehaviour
     }
 
     /// <summary>
-    /// After 0.65 s this publishes ActualValue as CurrentDiceVlue, hands it to PathFollowingOnline as
+    /// After 0.65 s this publishes ActualValue as CurrentDiceValue, hands it to PathFollowingOnline as
     /// tempDicep1 and writes it to the room, once per roll.
     /// </summary>
     IEnumerator diceMoveOff()
@@ -315,11 +315,11 @@ public class DiceScriptOnline : MonoBehaviour
         yield return new WaitForSeconds(0.65f);
         if (DiceClicked && userturn && AllowDiceClick && !diceapplied)
         {
-            CurrentDiceVlue = ActualValue;
-            PathFollowingOnline.tempDicep1 = CurrentDiceVlue;
+            CurrentDiceValue = ActualValue;
+            PathFollowingOnline.tempDicep1 = CurrentDiceValue;
             diceapplied = true;
             DiceClicked = false;
-            WriteRoll(CurrentDiceVlue);
+            WriteRoll(CurrentDiceValue);
         }
     }
 
@@ -327,28 +327,28 @@ public class DiceScriptOnline : MonoBehaviour
     {
         StartCoroutine(diceMoveOff());
         // Faces 1, 2, 3, 4 and 6, as in DiceScript.
-        nweVal = Random.Range(0, 5);
-        if (nweVal == 0)
+        newValue = Random.Range(0, 5);
+        if (newValue == 0)
         {
             sr.sprite = one;
             ActualValue = 1;
         }
-        else if (nweVal == 1)
+        else if (newValue == 1)
         {
             sr.sprite = two;
             ActualValue = 2;
         }
-        else if (nweVal == 2)
+        else if (newValue == 2)
         {
             sr.sprite = three;
             ActualValue = 3;
         }
-        else if (nweVal == 3)
+        else if (newValue == 3)
         {
             sr.sprite = four;
             ActualValue = 4;
         }
-        else if (nweVal == 4)
+        else if (newValue == 4)
         {
             sr.sprite = six;
             ActualValue = 6;

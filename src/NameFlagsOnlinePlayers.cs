@@ -22,7 +22,7 @@ public class NameFlagsOnlinePlayers : MonoBehaviour
     public Image countryFlagInDatabaseOpponent;
     public Text displayNameOpponent;
     string directReference = string.Empty;
-    string mYcountryShortCode = string.Empty;
+    string myCountryShortCode = string.Empty;
 
 
     void Awake()
@@ -83,9 +83,9 @@ public class NameFlagsOnlinePlayers : MonoBehaviour
     }
     void OnDestroy()
     {
-        StopListner();
+        StopListener();
     }
-    protected void StopListner()
+    protected void StopListener()
     {
         try
         {

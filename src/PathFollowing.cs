@@ -162,7 +162,7 @@ public class PathFollowing : MonoBehaviour
         // It is refreshed further down.
         if (p1action == true)
         {
-            getAsecondDealy();
+            getAsecondDelay();
             // Jump targets are 1 or more (106 leads to 1), so the index minus one never goes below
             // 0.
             CurrentPositionHolder = PathNode[Player1CurrentNode-1].transform.position;
@@ -186,7 +186,7 @@ public class PathFollowing : MonoBehaviour
                 {
                     DiceScript.resetTimevals = true;
                     p1repeat = false;
-                    DiceScript.CurrentDiceVlue = 0;
+                    DiceScript.CurrentDiceValue = 0;
                     DiceScript.opponentTurn = false;
                     DiceScript.DiceClicked = false;
                     DiceScript.userturn = true;
@@ -196,7 +196,7 @@ public class PathFollowing : MonoBehaviour
                 {
                     // Snake: the turn passes to player 2, and player 1's dice click is blocked.
                     p1repeat = false;
-                    DiceScript.CurrentDiceVlue = 0;
+                    DiceScript.CurrentDiceValue = 0;
                     DiceScript.opponentTurn = true;
                     DiceScript.DiceClicked = true;
                     DiceScript.userturn = false;
@@ -209,7 +209,7 @@ public class PathFollowing : MonoBehaviour
         if (p2action == true)
         {
 
-            getAsecondDealy();
+            getAsecondDelay();
             CurrentPositionHolderP2 = PathNode[Player2CurrentNode - 1].transform.position;
             if (Player2.transform.position != CurrentPositionHolderP2)
             {
@@ -225,7 +225,7 @@ public class PathFollowing : MonoBehaviour
                 {
                     DiceScript.resetTimevals = true;
                     p2repeat = false;
-                    DiceScript.CurrentDiceVlue = 0;
+                    DiceScript.CurrentDiceValue = 0;
                     DiceScript.opponentTurn = true;
                     DiceScript.DiceClicked = true;
                     DiceScript.userturn = false;
@@ -236,7 +236,7 @@ public class PathFollowing : MonoBehaviour
                     DiceScript.opponentTurn = false;
                     DiceScript.userturn = true;
                     DiceScript.DiceClicked = false;
-                    DiceScript.CurrentDiceVlue = 0;
+                    DiceScript.CurrentDiceValue = 0;
                     DiceScript.AllowDiceClick = true;
                 }
             }
@@ -279,13 +279,13 @@ public class PathFollowing : MonoBehaviour
                 }
 
                 // Shows the square number after each hop, not only at the end of the roll.
-                DiceScript.plyertext.text = Player1CurrentNode.ToString();
+                DiceScript.playerText.text = Player1CurrentNode.ToString();
             }
 
         }
-        else if (tempDicep1 == 0 && DiceScript.userturn == true && DiceScript.CurrentDiceVlue > 0)
+        else if (tempDicep1 == 0 && DiceScript.userturn == true && DiceScript.CurrentDiceValue > 0)
         {
-           // The walk is over, but the roll counts as unresolved while CurrentDiceVlue > 0. This
+           // The walk is over, but the roll counts as unresolved while CurrentDiceValue > 0. This
            // branch runs every frame until a resolution path sets the value back to 0.
            VerifyCheckBoxsForRepeatDiceP1();
         }
@@ -318,7 +318,7 @@ public class PathFollowing : MonoBehaviour
             }
 
         }
-        else if (tempDicep2 == 0 && DiceScript.opponentTurn == true && DiceScript.CurrentDiceVlue > 0)
+        else if (tempDicep2 == 0 && DiceScript.opponentTurn == true && DiceScript.CurrentDiceValue > 0)
         {
             VerifyCheckBoxsForRepeatDiceP2();
         }
@@ -347,8 +347,8 @@ public class PathFollowing : MonoBehaviour
                             // top rather than the bottom.
                             Player1CurrentNode = 28;
                             Player1Ladder++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1lader);
 
@@ -368,8 +368,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 39;
                             Player1Ladder++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1lader);
                             DiceScript.DiceClicked = false;
@@ -385,8 +385,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 50;
                             Player1Ladder++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1lader);
                             DiceScript.DiceClicked = false;
@@ -402,8 +402,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 61;
                             Player1Ladder++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1lader);
                             DiceScript.DiceClicked = false;
@@ -419,8 +419,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 72;
                             Player1Ladder++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1lader);
                             DiceScript.DiceClicked = false;
@@ -436,8 +436,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 83;
                             Player1Ladder++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1lader);
                             DiceScript.DiceClicked = false;
@@ -453,8 +453,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 105;
                             Player1Ladder++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1lader);
                             DiceScript.DiceClicked = false;
@@ -470,8 +470,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 94;
                             Player1Ladder++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1lader);
                             DiceScript.DiceClicked = false;
@@ -489,8 +489,8 @@ public class PathFollowing : MonoBehaviour
                             // match.
                             Player1CurrentNode = 117;
                             Player1Ladder++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1lader);
                             DiceScript.DiceClicked = false;
@@ -506,8 +506,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 115;
                             Player1Ladder++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1lader);
                             DiceScript.DiceClicked = false;
@@ -528,8 +528,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 6;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -541,8 +541,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 3;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -554,8 +554,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 21;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -567,8 +567,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 25;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -580,8 +580,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 33;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -593,8 +593,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 8;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -606,8 +606,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 10;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -619,8 +619,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 73;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -634,8 +634,8 @@ public class PathFollowing : MonoBehaviour
                             // it.
                             Player1CurrentNode = 1;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -647,8 +647,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 89;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -660,8 +660,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 109;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -673,8 +673,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 95;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -686,8 +686,8 @@ public class PathFollowing : MonoBehaviour
                         {
                             Player1CurrentNode = 99;
                             Player1Snakes++;
-                            DiceScript.plyertext.text = Player1CurrentNode.ToString();
-                            DiceScript.CurrentDiceVlue = 0;
+                            DiceScript.playerText.text = Player1CurrentNode.ToString();
+                            DiceScript.CurrentDiceValue = 0;
                             CheckNode();
                             PlaySound(player1snake);
                             p1action = true;
@@ -698,7 +698,7 @@ public class PathFollowing : MonoBehaviour
                     #endregion
                 }
             
-            player1Addpositions(DiceScript.CurrentDiceVlue);
+            player1Addpositions(DiceScript.CurrentDiceValue);
         }
         else
         {
@@ -716,7 +716,7 @@ public class PathFollowing : MonoBehaviour
         yield return new WaitForSeconds(2);
         CR_running = false;
     }
-    public void getAsecondDealy()
+    public void getAsecondDelay()
     {
         StartCoroutine(waitforasecond());
     }
@@ -732,7 +732,7 @@ public class PathFollowing : MonoBehaviour
         CR_running = false;
         if (CR_running != true)
         {
-            DiceScript.CurrentDiceVlue = 0;
+            DiceScript.CurrentDiceValue = 0;
             DiceScript.userturn = false;
             DiceScript.opponentTurn = true;
             DiceScript.AllowDiceClick = false;
@@ -896,7 +896,7 @@ public class PathFollowing : MonoBehaviour
             DiceScript.userturn = true;
             DiceScript.opponentTurn = false;
             DiceScript.AllowDiceClick = true;
-            DiceScript.CurrentDiceVlue = 0;
+            DiceScript.CurrentDiceValue = 0;
             DiceScript.diceapplied = false;
             DiceScript.DiceClicked = false;
         }
@@ -930,7 +930,7 @@ public class PathFollowing : MonoBehaviour
             DiceScript.userturn = false;
             DiceScript.opponentTurn = true;
             DiceScript.diceapplied = true;
-            DiceScript.CurrentDiceVlue = 0;
+            DiceScript.CurrentDiceValue = 0;
         }
     }
 
@@ -954,7 +954,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 28;
                         Player2Ladder++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2LadderSound);
                         DiceScript.userturn = false;
@@ -970,7 +970,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 39;
                         Player2Ladder++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2LadderSound);
                         DiceScript.userturn = false;
@@ -986,7 +986,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 50;
                         Player2Ladder++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2LadderSound);
                         DiceScript.userturn = false;
@@ -1002,7 +1002,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 61;
                         Player2Ladder++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2LadderSound);
                         DiceScript.userturn = false;
@@ -1018,7 +1018,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 72;
                         Player2Ladder++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2LadderSound);
                         DiceScript.userturn = false;
@@ -1034,7 +1034,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 83;
                         Player2Ladder++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2LadderSound);
                         DiceScript.userturn = false;
@@ -1050,7 +1050,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 105;
                         Player2Ladder++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2LadderSound);
                         DiceScript.userturn = false;
@@ -1066,7 +1066,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 94;
                         Player2Ladder++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2LadderSound);
                         DiceScript.userturn = false;
@@ -1082,7 +1082,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 117;
                         Player2Ladder++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2LadderSound);
                         DiceScript.userturn = false;
@@ -1098,7 +1098,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 115;
                         Player2Ladder++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2LadderSound);
                         DiceScript.userturn = false;
@@ -1118,7 +1118,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 6;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1132,7 +1132,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 3;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1146,7 +1146,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 21;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1160,7 +1160,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 25;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1174,7 +1174,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 33;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1188,7 +1188,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 8;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1202,7 +1202,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 10;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1216,7 +1216,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 73;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1230,7 +1230,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 1;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1244,7 +1244,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 89;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1258,7 +1258,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 109;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1272,7 +1272,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 95;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1286,7 +1286,7 @@ public class PathFollowing : MonoBehaviour
                         Player2CurrentNode = 99;
                         Player2Snakes++;
                         DiceScript.opponentText.text = Player2CurrentNode.ToString();
-                        DiceScript.CurrentDiceVlue = 0;
+                        DiceScript.CurrentDiceValue = 0;
                         CheckNodeP2();
                         PlaySound(player2SnakeSound);
                         p2action = true;
@@ -1299,7 +1299,7 @@ public class PathFollowing : MonoBehaviour
             }
             #endregion
 
-            player2Addpositions(DiceScript.CurrentDiceVlue);
+            player2Addpositions(DiceScript.CurrentDiceValue);
         }
         else
         {
@@ -1320,7 +1320,7 @@ public class PathFollowing : MonoBehaviour
         CR_running = false;
         if (CR_running != true)
         {
-            DiceScript.CurrentDiceVlue = 0;
+            DiceScript.CurrentDiceValue = 0;
             DiceScript.userturn = true;
             DiceScript.opponentTurn = false;
             DiceScript.AllowDiceClick = true;

@@ -142,7 +142,7 @@ public class PathFollowingOnline : MonoBehaviour
                 Player1.transform.position = CurrentPositionHolder;
             }
             DiceScriptOnline.opponentText.text = Player2CurrentNode.ToString();
-            DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+            DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
             // Each holder then aims at the pawn's next square, where its next step goes.
             CheckNode();
             CheckNodeP2();
@@ -241,13 +241,13 @@ public class PathFollowingOnline : MonoBehaviour
 
 
                 }
-                DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
 
                
             }
         }
 
-        else if (tempDicep1 == 0 && DiceScriptOnline.userturn && DiceScriptOnline.CurrentDiceVlue > 0)
+        else if (tempDicep1 == 0 && DiceScriptOnline.userturn && DiceScriptOnline.CurrentDiceValue > 0)
 
         {
             // Runs once every step of the roll is walked and a roll value is set. Ladder and snake
@@ -302,7 +302,7 @@ public class PathFollowingOnline : MonoBehaviour
 
 
         }
-        else if (tempDicep2 == 0 && DiceScriptOnline.opponentTurn && DiceScriptOnline.CurrentDiceVlue > 0)
+        else if (tempDicep2 == 0 && DiceScriptOnline.opponentTurn && DiceScriptOnline.CurrentDiceValue > 0)
 
         {
             VerifyCheckBoxsForRepeatDiceP2();
@@ -333,7 +333,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 28;
                     Player1Ladder++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1lader);
                   
@@ -347,7 +347,7 @@ public class PathFollowingOnline : MonoBehaviour
                 case 19:
                     Player1CurrentNode = 39;
                     Player1Ladder++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1lader);
                  
@@ -362,7 +362,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 50;
                     Player1Ladder++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1lader);
                   
@@ -379,7 +379,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 61;
                     Player1Ladder++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1lader);
                   
@@ -394,7 +394,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 72;
                     Player1Ladder++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1lader);
                     
@@ -409,7 +409,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 83;
                     Player1Ladder++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1lader);
                   
@@ -423,7 +423,7 @@ public class PathFollowingOnline : MonoBehaviour
                 case 65:
                     Player1CurrentNode = 105;
                     Player1Ladder++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1lader);
                     
@@ -438,7 +438,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 94;
                     Player1Ladder++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1lader);
                   
@@ -452,7 +452,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 117;
                     Player1Ladder++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1lader);
                     
@@ -467,7 +467,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 115;
                     Player1Ladder++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1lader);
                   
@@ -481,7 +481,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 6;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                    
@@ -494,7 +494,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 3;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                  
@@ -505,7 +505,7 @@ public class PathFollowingOnline : MonoBehaviour
                 case 43:
                     Player1CurrentNode = 21;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
             
@@ -518,7 +518,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 25;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                     
@@ -531,7 +531,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 33;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                     
@@ -544,7 +544,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 8;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                    
@@ -556,7 +556,7 @@ public class PathFollowingOnline : MonoBehaviour
                 case 75:
                     Player1CurrentNode = 10;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                   
@@ -569,7 +569,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 73;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                     
@@ -581,7 +581,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 1;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                    
@@ -595,7 +595,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 89;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                   
@@ -605,7 +605,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 109;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                    
@@ -617,7 +617,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 95;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                     
@@ -629,7 +629,7 @@ public class PathFollowingOnline : MonoBehaviour
 
                     Player1CurrentNode = 99;
                     Player1Snakes++;
-                    DiceScriptOnline.plyertext.text = Player1CurrentNode.ToString();
+                    DiceScriptOnline.playerText.text = Player1CurrentNode.ToString();
                     CheckNode();
                     PlaySound(player1snake);
                     
@@ -639,7 +639,7 @@ public class PathFollowingOnline : MonoBehaviour
                     break;
 
             }
-            player1Addpositions(DiceScriptOnline.CurrentDiceVlue);
+            player1Addpositions(DiceScriptOnline.CurrentDiceValue);
 
         }
         else
@@ -1141,7 +1141,7 @@ public class PathFollowingOnline : MonoBehaviour
                     break;
 
             }
-            player2Addpositions(DiceScriptOnline.CurrentDiceVlue);
+            player2Addpositions(DiceScriptOnline.CurrentDiceValue);
         }
         else
         {

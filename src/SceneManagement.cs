@@ -43,7 +43,7 @@ public class SceneManagement : MonoBehaviour
     public void Restart(string sceneName)
     {
         setDefaults();
-        DiceScript.CurrentDiceVlue = 0;
+        DiceScript.CurrentDiceValue = 0;
         SceneManager.LoadScene(sceneName, LoadSceneMode.Single);
     }
 
@@ -72,7 +72,7 @@ public class SceneManagement : MonoBehaviour
         else
         {
             setDefaults();
-            DiceScript.CurrentDiceVlue = 0;
+            DiceScript.CurrentDiceValue = 0;
             SceneManager.LoadScene(sceneName, LoadSceneMode.Single);
         }
 
@@ -82,7 +82,7 @@ public class SceneManagement : MonoBehaviour
     public void gotoMainmenu(string sceneName)
     {
         setDefaults();
-        DiceScript.CurrentDiceVlue = 0;
+        DiceScript.CurrentDiceValue = 0;
         SceneManager.LoadScene(sceneName, LoadSceneMode.Single);
     }
 
@@ -128,7 +128,7 @@ public class SceneManagement : MonoBehaviour
         //default game play variables
         SceneLoaderwithMessage.multiplayerGameOver = false;
         SceneLoaderwithMessage.OnlineMode = false;
-        DiceScriptOnline.CurrentDiceVlue = 0;
+        DiceScriptOnline.CurrentDiceValue = 0;
         DiceScriptOnline.Player1checknumber = 0;
         DiceScriptOnline.Player2checknumber = 0;
         DiceScriptOnline.diceapplied = false;
@@ -167,7 +167,7 @@ public class SceneManagement : MonoBehaviour
     void setDefaults()
     {
         //default game play variables
-        DiceScript.CurrentDiceVlue = 0;
+        DiceScript.CurrentDiceValue = 0;
         DiceScript.Player1checknumber = 0;
         DiceScript.Player2checknumber = 0;
         DiceScript.diceapplied = false;

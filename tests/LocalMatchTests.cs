@@ -25,8 +25,8 @@ public class LocalMatchTests : GameTest
     {
         StartMatch();
         Run("click btnDice");
-        Until(() => DiceScript.CurrentDiceVlue > 0);
-        int face = DiceScript.CurrentDiceVlue;
+        Until(() => DiceScript.CurrentDiceValue > 0);
+        int face = DiceScript.CurrentDiceValue;
         Assert.Contains(face, new[] { 1, 2, 3, 4, 6 });
         Assert.Equal(new[] { "", "one", "two", "three", "four", "", "six" }[face], GameObject.Find("btnDice").GetComponent<Image>().sprite.name);
 
@@ -45,7 +45,7 @@ public class LocalMatchTests : GameTest
     {
         StartMatch();
         // A roll of 1, handed over as DiceScript hands a landed roll.
-        DiceScript.CurrentDiceVlue = 1;
+        DiceScript.CurrentDiceValue = 1;
         if (player == 1)
         {
             PathFollowing.Player1CurrentNode = square;
@@ -66,7 +66,7 @@ public class LocalMatchTests : GameTest
         if (landing > square)
         {
             // The ladder's extra roll of 1 takes the pawn from the top to the square after it.
-            DiceScript.CurrentDiceVlue = 1;
+            DiceScript.CurrentDiceValue = 1;
             PathFollowing.tempDicep1 = 2 - player;
             PathFollowing.tempDicep2 = player - 1;
             Until(() => (player == 1 ? PathFollowing.Player1CurrentNode : PathFollowing.Player2CurrentNode) == landing + 1);
@@ -92,7 +92,7 @@ public class LocalMatchTests : GameTest
     public void Square131LoadsGameover(int player)
     {
         StartMatch();
-        DiceScript.CurrentDiceVlue = 1;
+        DiceScript.CurrentDiceValue = 1;
         if (player == 1)
         {
             PathFollowing.Player1CurrentNode = 130;
@@ -113,12 +113,12 @@ public class LocalMatchTests : GameTest
         StartMatch();
         DiceScript.userturn = false;
         DiceScript.opponentTurn = true;
-        DiceScript.CurrentDiceVlue = 3;
+        DiceScript.CurrentDiceValue = 3;
         PathFollowing.p2action = true;
         Run("click Restart");
         Assert.Equal("Game", Engine.SceneName);
         Assert.True(DiceScript.userturn && !DiceScript.opponentTurn && !PathFollowing.p2action);
-        Assert.Equal(0, DiceScript.CurrentDiceVlue);
+        Assert.Equal(0, DiceScript.CurrentDiceValue);
 
         Run("click Menu");
         Assert.Equal("Menu", Engine.SceneName);

@@ -117,7 +117,7 @@ public class OnlineMatchTests : GameTest
         BobRolls(room, "PlayerA", 15, 1, 1);
         Until(() => PathFollowingOnline.Player2CurrentNode == 16);
         Assert.True(DrawnOn("Player2", 16) && DrawnOn("Player1", 5));
-        Until(() => PathFollowingOnline.Player2CurrentNode == 28 && !PathFollowingOnline.p2action && DiceScriptOnline.CurrentDiceVlue == 0);
+        Until(() => PathFollowingOnline.Player2CurrentNode == 28 && !PathFollowingOnline.p2action && DiceScriptOnline.CurrentDiceValue == 0);
         Assert.Equal("5", Shown("PlayerScore"));
         Assert.True(DiceScriptOnline.opponentTurn);
         BobRolls(room, "PlayerA", 28, 1, 2);
@@ -127,9 +127,9 @@ public class OnlineMatchTests : GameTest
         // Ann's own roll of 1 from 15, as DiceScriptOnline hands it over: the ladder gives her another
         // roll, which starts from its top.
         PathFollowingOnline.Player1CurrentNode = 15;
-        DiceScriptOnline.CurrentDiceVlue = 1;
+        DiceScriptOnline.CurrentDiceValue = 1;
         PathFollowingOnline.tempDicep1 = 1;
-        Until(() => PathFollowingOnline.Player1CurrentNode == 28 && DiceScriptOnline.CurrentDiceVlue == 0);
+        Until(() => PathFollowingOnline.Player1CurrentNode == 28 && DiceScriptOnline.CurrentDiceValue == 0);
         Assert.True(DiceScriptOnline.userturn && !DiceScriptOnline.opponentTurn);
         Run("wait 1", "click btnDice");
         Until(() => Stored(room + "/Players/PlayerB/rolls") == "1");
@@ -162,7 +162,7 @@ public class OnlineMatchTests : GameTest
         Until(() => DiceScriptOnline.leftTheRoom);
         Run("click btnDice", "wait 3");
         Assert.Equal("0", Shown("PlayerScore"));
-        Assert.Equal(0, DiceScriptOnline.CurrentDiceVlue);
+        Assert.Equal(0, DiceScriptOnline.CurrentDiceValue);
         Run("click Menu");
         Assert.Equal("Menu", Engine.SceneName);
     }
@@ -213,7 +213,7 @@ public class OnlineMatchTests : GameTest
         {
             OpenRoom(true);
             PathFollowingOnline.Player1CurrentNode = 130;
-            DiceScriptOnline.CurrentDiceVlue = 1;
+            DiceScriptOnline.CurrentDiceValue = 1;
             PathFollowingOnline.tempDicep1 = 1;
         }
         else
