@@ -29,7 +29,7 @@ public class NameFlagsOnlinePlayers : MonoBehaviour
     {
         FirebaseEditorExtensions.SetEditorDatabaseUrl(FirebaseApp.DefaultInstance, "https://board-game-db.example/");
 
-        directReference = "smallboardrooms/" + PlayerPrefs.GetString("roomkey").ToString();
+        directReference = "smallboardrooms/" + PlayerPrefs.GetString("roomkey");
         InitializeFirebase();
 
         try
@@ -70,7 +70,7 @@ public class NameFlagsOnlinePlayers : MonoBehaviour
             // ValueChanged fires once with the room's current value and again on every change
             // under it, so RefreshData runs for each update of the room.
             FirebaseDatabase.DefaultInstance
-            .GetReference("smallboardrooms").Child(PlayerPrefs.GetString("roomkey").ToString()).ValueChanged += HandleValueChanged;
+            .GetReference("smallboardrooms").Child(PlayerPrefs.GetString("roomkey")).ValueChanged += HandleValueChanged;
         }
         catch
         {
@@ -121,7 +121,7 @@ public class NameFlagsOnlinePlayers : MonoBehaviour
         }
         // playerplace decides which entry under Players is this player and which is the opponent.
         // The PlayerB block mirrors this one with the roles swapped.
-        if (PlayerPrefs.GetString("playerplace").ToString().Equals("PlayerA")) //Player 1
+        if (PlayerPrefs.GetString("playerplace").Equals("PlayerA")) //Player 1
         {
             // Own name and country are copied into PlayerPrefs and saved on every refresh.
             PlayerPrefs.SetString("DisplayName", snapshot.Child("Players").Child("PlayerA").Child("displayname").Value.ToString());
@@ -168,7 +168,7 @@ public class NameFlagsOnlinePlayers : MonoBehaviour
 
         }
 
-        if (PlayerPrefs.GetString("playerplace").ToString().Equals("PlayerB")) //Player 2
+        if (PlayerPrefs.GetString("playerplace").Equals("PlayerB")) //Player 2
         {
             PlayerPrefs.SetString("DisplayName", snapshot.Child("Players").Child("PlayerB").Child("displayname").Value.ToString());
             PlayerPrefs.SetString("CountryCode", snapshot.Child("Players").Child("PlayerB").Child("countryname").Value.ToString());

@@ -15,8 +15,6 @@ public class ObjetwithinCam : MonoBehaviour
     void Update()
     {
         Vector3 v3 = transform.position;
-        v3.x = transform.position.x;
-        v3.y = transform.position.y;
         v3.x = Mathf.Clamp(v3.x, farLeft.position.x, farRight.position.x);
         v3.y = Mathf.Clamp(v3.y, farBottom.position.y, farTop.position.y);
         transform.position = v3;

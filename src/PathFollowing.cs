@@ -333,7 +333,7 @@ public class PathFollowing : MonoBehaviour
     /// </summary>
     public void VerifyCheckBoxforPlayer1()
     {
-        if (Needtotakeaction.Exists(x => object.Equals(x, Player1CurrentNode)))
+        if (Needtotakeaction.Exists(x => x == Player1CurrentNode))
         {
            
                 switch (Player1CurrentNode)
@@ -891,7 +891,7 @@ public class PathFollowing : MonoBehaviour
     void VerifyCheckBoxsForRepeatDiceP1()
     {
         VerifyCheckBoxforPlayer1();
-        if (RepeatDice.Exists(x => object.Equals(x, Player1CurrentNode)))
+        if (RepeatDice.Exists(x => x == Player1CurrentNode))
         {
             DiceScript.userturn = true;
             DiceScript.opponentTurn = false;
@@ -924,7 +924,7 @@ public class PathFollowing : MonoBehaviour
     void VerifyCheckBoxsForRepeatDiceP2()
     {
         VerifyCheckBoxforPlayer2();
-        if (RepeatDice.Exists(x => object.Equals(x, Player2CurrentNode)))
+        if (RepeatDice.Exists(x => x == Player2CurrentNode))
         {
             DiceScript.DiceClicked = false;
             DiceScript.userturn = false;
@@ -940,7 +940,7 @@ public class PathFollowing : MonoBehaviour
     /// </summary>
     public void VerifyCheckBoxforPlayer2()
     {
-        if (Needtotakeaction.Exists(x => object.Equals(x, Player2CurrentNode)))
+        if (Needtotakeaction.Exists(x => x == Player2CurrentNode))
         {
             #region Find2
 

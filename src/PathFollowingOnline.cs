@@ -319,7 +319,7 @@ public class PathFollowingOnline : MonoBehaviour
 
         // Squares not in Needtotakeaction skip the switch, and the move counts as complete at
         // once.
-        if (Needtotakeaction.Exists(x => object.Equals(x, Player1CurrentNode)))
+        if (Needtotakeaction.Exists(x => x == Player1CurrentNode))
 
         {
 
@@ -758,7 +758,7 @@ public class PathFollowingOnline : MonoBehaviour
 
     {
         VerifyCheckBoxforPlayer1();
-        if (RepeatDice.Exists(x => object.Equals(x, Player1CurrentNode)))
+        if (RepeatDice.Exists(x => x == Player1CurrentNode))
         {
             // A repeat hands the dice back to the local player and clears the dice-click state, so
             // a fresh roll can start.
@@ -798,7 +798,7 @@ public class PathFollowingOnline : MonoBehaviour
         VerifyCheckBoxforPlayer2();
         // For Player 2 a repeat square only refreshes the opponent's target position. The turn
         // flags are left as they are.
-        if (RepeatDice.Exists(x => object.Equals(x, Player2CurrentNode)))
+        if (RepeatDice.Exists(x => x == Player2CurrentNode))
         {
             CheckNodeP2();
 
@@ -808,7 +808,7 @@ public class PathFollowingOnline : MonoBehaviour
     public void VerifyCheckBoxforPlayer2()
     {
 
-        if (Needtotakeaction.Exists(x => object.Equals(x, Player2CurrentNode)))
+        if (Needtotakeaction.Exists(x => x == Player2CurrentNode))
 
         {
 
