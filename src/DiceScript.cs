@@ -155,7 +155,7 @@ public class DiceScript : MonoBehaviour
                 CurrentDiceValue = 0;
             }
         }
-        //OpponentPart2End
+        //OpponentPart1End
 
         //Player1part2
         if (DiceClicked && userturn && !opponentTurn && CurrentDiceValue == 0)

@@ -102,7 +102,7 @@ public class PathFollowing : MonoBehaviour
         Player2CurrentNode = 0;
     }
 
-    #region DeclareVaiables
+    #region DeclareVariables
     /// <summary>
     /// Ladder bottoms plus 132. A player standing on one of these after resolution keeps the dice.
     /// </summary>
@@ -942,8 +942,6 @@ public class PathFollowing : MonoBehaviour
     {
         if (Needtotakeaction.Exists(x => x == Player2CurrentNode))
         {
-            #region Find2
-
             switch (Player2CurrentNode)
             {
                 #region Ladders
@@ -1297,7 +1295,6 @@ public class PathFollowing : MonoBehaviour
                     }
                     #endregion
             }
-            #endregion
 
             player2Addpositions(DiceScript.CurrentDiceValue);
         }
